@@ -40,7 +40,7 @@ public class SimplePoliceMenu : Script
 
     private void OnKeyDown(object sender, KeyEventArgs e)
     {
-        if (e.KeyCode == _openMenuKey && !_pool.AreAnyVisible)
+        if (e.KeyCode == _openMenuKey && (!_pool.AreAnyVisible || _mainMenu.Visible))
             _mainMenu.Visible = !_mainMenu.Visible;
     }
 

@@ -159,7 +159,7 @@ public class SimplePoliceMenuTests
     }
 
     [Fact]
-    public void OpenKeyDoesNothingWhileAMenuIsShown_OneKeyPressActsOnOneMenuOnly()
+    public void OpenKeyDoesNothingWhileASubmenuIsShown_OneKeyPressActsOnOneMenuOnly()
     {
         Press(F7, Return);
         Assert.Equal("player_zero", Ped.Model);
