@@ -226,8 +226,7 @@ public class SimplePoliceMenu : Script
         radioItem2.Activated += (s, e) =>
         {
             Game.Player.Character.Task.PlayAnimation("random@arrests", "radio_chatter");
-            int weapon1 = Function.Call<int>(Hash.GET_HASH_KEY, "WEAPON_COMBATPISTOL");
-            Game.Player.Character.Weapons.Give((WeaponHash)weapon1, 9999, true, true);
+            Game.Player.Character.Weapons.Give(GetWeaponHash("WEAPON_COMBATPISTOL"), 9999, true, true);
         };
     }
 
